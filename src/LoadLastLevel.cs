@@ -1,0 +1,57 @@
+using UnityEngine;
+
+public class LoadLastLevel : MonoBehaviour
+{
+    /// <summary>
+    /// A player with no finished levels sees the button labelled "new game".
+    /// </summary>
+    void Awake()
+    {
+        if (PlayerInfo.AllFinishedLevels() > 0)
+        {
+            return;
+        }
+
+        LangItem lang = GetComponentInChildren<LangItem>();
+        if (lang == null)
+        {
+            MyDebug.Log("In 1 button not founded LangItem");
+        }
+        else
+        {
+            lang.SetText(WhatText.NewGame);
+        }
+    }
+
+    /// <summary>
+    /// Picks the location before the first one, from index 1 on, that is not complete, and defaults
+    /// to 0. In it, it picks the level after the last open one. k+1 makes the value 1-based.
+    /// </summary>
+    public void Load()
+    {
+        Loading.SetActive(true);
+        int i = 0;
+        for (int j = 1; j < Locations.list.Length; j++)
+        {
+            if (PlayerInfo.AlreadyFinishedLevelsInLocation(Locations.list[j]) < Locations.list[j].countMax)
+            {
+                i = j - 1;
+                break;
+            }
+        }
+        Location.choosed = Locations.list[i];
+        int k = 0;
+        for (int j = 1; j < Location.choosed.countMax; j++)
+        {
+            if (!PlayerInfo.OpennedLevel(Location.choosed, j))
+            {
+                k = j - 1;
+                break;
+            }
+        }
+
+        MahjongManager.levelChoosed = k + 1;
+
+        Application.LoadLevelAsync("Game");
+    }
+}

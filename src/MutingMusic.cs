@@ -1,0 +1,45 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class MutingMusic : MonoBehaviour
+{
+    public Sprite on1;
+    public Sprite on2;
+    public Sprite off1;
+    public Sprite off2;
+
+    /// <summary>
+    /// Looked up on each access, so Awake works without a cached field.
+    /// </summary>
+    private Button btn => GetComponent<Button>();
+
+    void Awake()
+    {
+        UpdateBTN();
+    }
+
+    /// <summary>
+    /// Normal and pressed sprites must follow the muted flag together.
+    /// </summary>
+    private void UpdateBTN()
+    {
+        var sur = new SpriteState();
+        if (PlayerInfo.Static.mutedSound)
+        {
+            btn.image.sprite = off1;
+            sur.pressedSprite = off2;
+        }
+        else
+        {
+            btn.image.sprite = on1;
+            sur.pressedSprite = on2;
+        }
+        btn.spriteState = sur;
+    }
+
+    public void Click()
+    {
+        PlayerInfo.Static.mutedSound = !PlayerInfo.Static.mutedSound;
+        UpdateBTN();
+    }
+}
