@@ -41,9 +41,8 @@ public class BackgroundContent : MonoBehaviour
     /// </summary>
     void InvokeStart()
     {
-        // The child index is numBackground while item numbers are shifted by one, so this selects
-        // the item before the chosen preset.
-        RectTransform copy = transform.GetChild(PlayerInfo.Static.numBackground).GetComponent<RectTransform>();
+        // Child 0 is the random item, so the chosen preset is child numBackground + 1.
+        RectTransform copy = transform.GetChild(PlayerInfo.Static.numBackground + 1).GetComponent<RectTransform>();
         ScrollRect sr = transform.parent.parent.GetComponent<ScrollRect>();
         Rect rectt = sr.GetComponent<RectTransform>().rect;
         float val = -copy.anchoredPosition.x + sr.content.rect.width / 2f;

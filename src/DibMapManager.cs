@@ -109,6 +109,7 @@ public class DibMapManager : MonoBehaviour
         if(SoomlaManager.balance >= 20)
         {
             showPara = manager.map.FindAvaliblePara();
+            manager.podskazival = true;
             
             showPara.one.StartAnimShow();
             showPara.two.StartAnimShow();
@@ -208,5 +209,6 @@ public class DibMapManager : MonoBehaviour
 
     [HideInInspector]
     public bool withoutErrors = true;
-    List<float> times = new List<float>();
+    [HideInInspector]
+    public List<float> times = new List<float>();
 }

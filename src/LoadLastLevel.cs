@@ -24,8 +24,8 @@ public class LoadLastLevel : MonoBehaviour
     }
 
     /// <summary>
-    /// Picks the location before the first one, from index 1 on, that is not complete, and defaults
-    /// to 0. In it, it picks the level after the last open one. k+1 makes the value 1-based.
+    /// Picks the last open location: the one before the first location, from index 1 on, whose
+    /// predecessor is not complete, and defaults to 0. In it, it picks the level after the last open one. k+1 makes the value 1-based.
     /// </summary>
     public void Load()
     {
@@ -33,7 +33,7 @@ public class LoadLastLevel : MonoBehaviour
         int i = 0;
         for (int j = 1; j < Locations.list.Length; j++)
         {
-            if (PlayerInfo.AlreadyFinishedLevelsInLocation(Locations.list[j]) < Locations.list[j].countMax)
+            if (PlayerInfo.AlreadyFinishedLevelsInLocation(Locations.list[j - 1]) < Locations.list[j - 1].countMax)
             {
                 i = j - 1;
                 break;

@@ -36,10 +36,11 @@ public class LogoContent : MonoBehaviour
 
     void Start()
     {
-        RectTransform copy = transform.GetChild(PlayerInfo.Static.numDibs).GetComponent<RectTransform>();
+        RectTransform copy = transform.GetChild(PlayerInfo.Static.numDibs + 1).GetComponent<RectTransform>();
         ScrollRect sr = transform.parent.parent.GetComponent<ScrollRect>();
         sr.horizontalNormalizedPosition = 0;
-        // Centres the content on the child at numDibs before np.Apply can override the position.
+        // Centres the content on the chosen set's item, child numDibs + 1 after the random one,
+        // before np.Apply can override the position.
         sr.content.anchoredPosition = new Vector2(-copy.anchoredPosition.x + sr.content.rect.width / 2f, sr.content.anchoredPosition.y);
 
         if (PlayerInfo.Static.randomDibs)

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections.Generic;
 
 /// <summary>
 /// Drives one level: builds and scales the tile layout, tracks score, combo and time, and decides
@@ -614,6 +615,7 @@ public class MahjongManager : MonoBehaviour
                 ShuffleAnimation();
                 mapManager.prev = null;
                 mapManager.animTime = 2f;
+                peremeshival = true;
                 SoomlaManager.AddMoney(-30);
                 AdSDK.SendEvent("SHUFFLED_MONEY_LVL_" + Location.toAnalytics + "_" + levelEvent);
             }
@@ -708,6 +710,8 @@ public class MahjongManager : MonoBehaviour
             moneyForLevel = ((expa - (map.dibs.Count / 2)) / 4) + starCount * 5;
             SoomlaManager.AddMoney(moneyForLevel);
 
+            // Sent before the best time is saved, as a best time of 0 marks a first completion.
+            TrackAnalyticsLevelEnd(starCount);
             PlayerInfo.SetStarCountIfMore(Location.choosed, levelChoosed - 1, starCount);
             PlayerInfo.SetBestTimeIfFaster(Location.choosed, levelChoosed - 1, gameTime);
 
@@ -732,8 +736,6 @@ public class MahjongManager : MonoBehaviour
                 }
                 else
                     Invoke("OpenWinPopap", 1f);
-
-            TrackAnalyticsLevelEnd(starCount);
 
             int real = PlayerInfo.Static.collectedLevels;
 
@@ -799,4 +801,51 @@ public class MahjongManager : MonoBehaviour
 	}
 
     private bool shuffleBtn;
+
+    /// <summary>
+    /// Runs a second after a win. Each achievement is earned once and kept under
+    /// "achieves/&lt;Name&gt;".
+    /// </summary>
+    void CheckAchieves()
+    {
+        int levels = PlayerInfo.Static.collectedLevels;
+        Achieve(WhatText.CollectPole, true);
+        Achieve(WhatText.WithoutHelp, !podskazival && !peremeshival);
+        Achieve(WhatText.Collect5Levels, levels >= 5);
+        Achieve(WhatText.Collect10Levels, levels >= 10);
+        Achieve(WhatText.Collect50Levels, levels >= 50);
+        Achieve(WhatText.Collect100Levels, levels >= 100);
+        Achieve(WhatText.CollectFor180Sec, gameTime <= 180);
+        Achieve(WhatText.CollectFor120Sec, gameTime <= 120);
+        Achieve(WhatText.CollectFor60Sec, gameTime <= 60);
+        Achieve(WhatText.Strike5in7, Strike(5, 7));
+        Achieve(WhatText.Strike10in14, Strike(10, 14));
+        Achieve(WhatText.Strike15in21, Strike(15, 21));
+        Achieve(WhatText.WithoutErrors, mapManager.withoutErrors);
+        Achieve(WhatText.FirstSteps, PlayerInfo.LevelSystem.getLevel >= 2);
+    }
+
+    void Achieve(WhatText what, bool done)
+    {
+        string key = "achieves/" + what;
+        if (done && PlayerPrefs.GetInt(key) == 0)
+        {
+            PlayerPrefs.SetInt(key, 1);
+            InfoTopManager.inst.ShowAchieve(what, what.ToString());
+        }
+    }
+
+    /// <summary>
+    /// True when some run of pairs matches in a row was removed within seconds, first to last.
+    /// </summary>
+    bool Strike(int pairs, float seconds)
+    {
+        List<float> times = mapManager.times;
+        for (int i = pairs - 1; i < times.Count; i++)
+        {
+            if (times[i] - times[i - pairs + 1] <= seconds)
+                return true;
+        }
+        return false;
+    }
 }

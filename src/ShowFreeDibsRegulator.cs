@@ -27,7 +27,7 @@ public class ShowFreeDibsRegulator : MonoBehaviour
                 }
             }
         }
-        text.SetText(PlayerInfo.Static.showFreeDibs ? WhatText.On : WhatText.Off);
+        text.SetText(PlayerInfo.Static.showFreeDibs ? WhatText.TurnedOn : WhatText.TurnedOff);
     }
 
     /// <summary>

@@ -18,7 +18,7 @@ public class ShowScoreRegulator : MonoBehaviour
         {
             manager.SetActiveScore(PlayerInfo.Static.showScore);
         }
-        text.SetText(PlayerInfo.Static.showScore ? WhatText.On : WhatText.Off);
+        text.SetText(PlayerInfo.Static.showScore ? WhatText.TurnedOn : WhatText.TurnedOff);
     }
 
     public void Next()

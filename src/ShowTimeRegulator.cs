@@ -18,7 +18,7 @@ public class ShowTimeRegulator : MonoBehaviour
         {
             manager.SetActiveTime(PlayerInfo.Static.showTime);
         }
-        text.SetText(PlayerInfo.Static.showTime ? WhatText.On : WhatText.Off);
+        text.SetText(PlayerInfo.Static.showTime ? WhatText.TurnedOn : WhatText.TurnedOff);
     }
 
     public void Next()

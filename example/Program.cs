@@ -1,0 +1,109 @@
+using System;
+using System.Net;
+using System.Net.Sockets;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+/// <summary>
+/// The start: does the engine's part (scenes, frames, the player's taps) and plays level 1 of the
+/// first location, printing what the game shows.
+/// </summary>
+public static class Program
+{
+    public static TimeServer StartTimeServer()
+    {
+        TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+        free.Start();
+        int port = ((IPEndPoint)free.LocalEndpoint).Port;
+        free.Stop();
+        TimeServer server = new TimeServer(port);
+        server.Start();
+        return server;
+    }
+
+    /// <summary>
+    /// Runs frames until the condition holds, at most the given game seconds.
+    /// </summary>
+    public static bool RunUntil(Func<bool> done, float seconds = 10f)
+    {
+        for (int frames = (int)(seconds * 20); frames > 0 && !done(); frames--)
+            Host.RunFrame();
+        return done();
+    }
+
+    /// <summary>
+    /// Taps the middle of a tile's face, where its body takes taps, once the board stands still.
+    /// </summary>
+    public static void Tap(Dib dib)
+    {
+        BoxCollider2D body = (BoxCollider2D)dib.body;
+        Vector3 before = body.transform.position + Vector3.one;
+        RunUntil(() =>
+        {
+            bool still = Vector2.Distance(before, body.transform.position) < 0.001f;
+            before = body.transform.position;
+            return still;
+        }, 2f);
+        Vector3 scale = body.transform.parent.parent.localScale;
+        Vector3 face = body.transform.position + new Vector3(body.offset.x * scale.x, body.offset.y * scale.y, 0);
+        Host.Click(Camera.main.WorldToScreenPoint(face));
+    }
+
+    static void Main()
+    {
+        TimeServer server = StartTimeServer();
+        Scenes.Register(server.url);
+        SceneManager.LoadScene("Start");
+        RunUntil(() => SceneManager.GetActiveScene().name == "SplashScene");
+        Console.WriteLine("Scene: " + SceneManager.GetActiveScene().name);
+
+        SceneManager.LoadScene("Menu");
+        Host.RunFrame();
+        Console.WriteLine("Scene: Menu, coins " + UnityEngine.Object.FindObjectOfType<SoomlaManager>().test.text);
+        Host.Click(GameObject.Find("Play").GetComponent<Button>());
+        Host.RunFrame();
+        foreach (Location location in Locations.list)
+            Console.WriteLine("Location " + location.window.title.text + ": stars " + location.window.stars.text
+                + (location.window.logo.GetComponent<Button>().interactable ? ", open" : ", locked"));
+
+        Locations.list[0].window.Choose();
+        RunUntil(() => SceneManager.GetActiveScene().name == "Levels" && GameObject.Find("Overlay") == null);
+        Console.WriteLine("Scene: Levels, page " + UnityEngine.Object.FindObjectOfType<PagesScrolling>().pages.text);
+        LevelBehaviour[] slots = UnityEngine.Object.FindObjectOfType<LevelsLoader>().parentForContents.GetChild(0).GetComponentsInChildren<LevelBehaviour>();
+        foreach (LevelBehaviour slot in slots)
+            Console.WriteLine("Level " + (slot.level.number + 1) + (slot.locked ? ": locked" : ": open, stars " + slot.level.stars));
+
+        slots[0].LoadThisLevel();
+        RunUntil(() => SceneManager.GetActiveScene().name == "Game");
+        Host.RunFrame();
+        MahjongManager manager = UnityEngine.Object.FindObjectOfType<MahjongManager>();
+        Console.WriteLine("Scene: Game, level " + MahjongManager.levelChoosed + ", tiles " + manager.map.getActiveCount);
+        while (!manager.winPopap.gameObject.activeSelf && manager.map.getActiveCount > 0)
+        {
+            RunUntil(() => manager.mapManager.animTime <= 0);
+            DibMapManager.Para para = manager.map.FindAvaliblePara();
+            Tap(para.one);
+            Tap(para.two);
+            Console.WriteLine("Tiles left " + manager.map.getActiveCount + ", " + manager.expLine.exp.text + " " + manager.expLine.x.text + ", time " + manager.timeText.text.text);
+        }
+
+        string shown = string.Empty;
+        RunUntil(() =>
+        {
+            string message = InfoTopManager.inst.message.text;
+            if (message != shown && message.Length > 0)
+                Console.WriteLine(shown = message);
+            return false;
+        }, 30f);
+        WinPopap popap = manager.winPopap;
+        Console.WriteLine(popap.title.GetComponent<Text>().text + ": stars " + (popap.stars[1].gameObject.activeSelf ? popap.stars[2].gameObject.activeSelf ? 3 : 2 : 1)
+            + ", time " + popap.gameTime.text + ", coins " + popap.plusMoney.text + ", balance " + SoomlaManager.balance);
+
+        popap.ButtonBack();
+        Host.RunFrame();
+        Console.WriteLine("Scene: " + SceneManager.GetActiveScene().name + ", coins " + UnityEngine.Object.FindObjectOfType<SoomlaManager>().test.text);
+        Host.Quit();
+        server.Stop();
+    }
+}
