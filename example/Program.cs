@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Net;
 using System.Net.Sockets;
 using UnityEngine;
@@ -30,6 +31,29 @@ public static class Program
         for (int frames = (int)(seconds * 20); frames > 0 && !done(); frames--)
             Host.RunFrame();
         return done();
+    }
+
+    /// <summary>
+    /// A pair of free matching tiles after which the board can still be cleared, as a player who
+    /// looks ahead picks one; null when there is none. Boards found stuck are not tried again.
+    /// </summary>
+    public static DibMapManager.Para SafePair(DibMap map, HashSet<string> stuck = null)
+    {
+        stuck = stuck ?? new HashSet<string>();
+        string board = string.Concat(map.dibs.ConvertAll(d => d.active ? "1" : "0"));
+        List<Dib> free = map.dibs.FindAll(d => d.active && d.free);
+        for (int i = 0; i < free.Count && !stuck.Contains(board); i++)
+            for (int j = i + 1; j < free.Count; j++)
+                if (free[i].Raven(free[j]))
+                {
+                    free[i].active = free[j].active = false;
+                    bool clears = map.getActiveCount == 0 || SafePair(map, stuck) != null;
+                    free[i].active = free[j].active = true;
+                    if (clears)
+                        return new DibMapManager.Para(free[i], free[j]);
+                }
+        stuck.Add(board);
+        return null;
     }
 
     /// <summary>
@@ -82,7 +106,7 @@ public static class Program
         while (!manager.winPopap.gameObject.activeSelf && manager.map.getActiveCount > 0)
         {
             RunUntil(() => manager.mapManager.animTime <= 0);
-            DibMapManager.Para para = manager.map.FindAvaliblePara();
+            DibMapManager.Para para = SafePair(manager.map);
             Tap(para.one);
             Tap(para.two);
             Console.WriteLine("Tiles left " + manager.map.getActiveCount + ", " + manager.expLine.exp.text + " " + manager.expLine.x.text + ", time " + manager.timeText.text.text);

@@ -66,7 +66,7 @@ public abstract class GameTest
     protected static void RemovePair(MahjongManager m)
     {
         Program.RunUntil(() => m.mapManager.animTime <= 0);
-        DibMapManager.Para para = m.map.FindAvaliblePara();
+        DibMapManager.Para para = Program.SafePair(m.map);
         Program.Tap(para.one);
         Program.Tap(para.two);
     }

@@ -20,30 +20,40 @@ public class JobTests : GameTest
         Assert.InRange(m.transform.position.x + m.left * scale, m.leftEdge.position.x - 0.01f, m.rightEdge.position.x);
         Assert.InRange(m.transform.position.x + m.right * scale, m.leftEdge.position.x, m.rightEdge.position.x + 0.01f);
 
+        Host.RunSeconds(1);
+        Assert.True(m.gameTime > 1);
+        Assert.Equal(GameTime.FloatTimeToString(m.gameTime) + " / 00:32", m.timeText.text.text);
+
+        Assert.NotNull(Program.SafePair(m.map));
+
+        // Mirror tiles are made one kind, so the rest of the play is known.
+        int kind = 0;
+        foreach (IGrouping<Vector3, Dib> mirror in m.map.dibs.GroupBy(d => new Vector3(Mathf.Abs(d.pos.x), d.pos.y, d.pos.z)))
+        {
+            foreach (Dib d in mirror)
+                d.id = kind;
+            kind++;
+        }
+        Program.Tap(At(m, -0.5f, 0.5f, 1));
+        Program.Tap(At(m, 0.5f, 0.5f, 1));
+        Assert.Equal(14, m.map.getActiveCount);
+        Assert.Equal("Score: 1", m.expLine.exp.text);
+
         Dib blocked = At(m, -0.5f, 1, 0);
-        At(m, -0.5f, 0.5f, 1).Kill(m);
         Program.Tap(blocked);
         Assert.Null(m.mapManager.prev);
-        At(m, -1.5f, 1, 0).Kill(m);
+        Program.Tap(At(m, -1.5f, 1, 0));
+        Program.Tap(At(m, 1.5f, 1, 0));
         Program.Tap(blocked);
         Assert.Same(blocked, m.mapManager.prev);
         Program.Tap(blocked);
         Assert.Null(m.mapManager.prev);
 
-        RemovePair(m);
-        Assert.Equal(12, m.map.getActiveCount);
-        Assert.Equal("Score: 1", m.expLine.exp.text);
-
-        List<Dib> free = m.map.dibs.Where(d => d.active && d.free).ToList();
-        Dib other = free.First(d => !d.Raven(free[0]));
         float combo = m.leftXray;
-        Program.Tap(free[0]);
-        Program.Tap(other);
+        Program.Tap(blocked);
+        Program.Tap(At(m, -1.5f, 0, 0));
         Assert.Equal(12, m.map.getActiveCount);
-        Assert.True(m.leftXray < combo - 0.04f);
-        Host.RunSeconds(1);
-        Assert.True(m.gameTime > 1);
-        Assert.Equal(GameTime.FloatTimeToString(m.gameTime) + " / 00:32", m.timeText.text.text);
+        Assert.InRange(m.leftXray, combo - 0.06f, combo - 0.045f);
     }
 
     [Fact]
@@ -116,10 +126,12 @@ public class JobTests : GameTest
         Host.Click(Button("Avalible"));
         Assert.Equal(170, SoomlaManager.balance);
         Assert.True(m.mapManager.showPara.one.Raven(m.mapManager.showPara.two));
+        Assert.True(m.podskazival);
 
         Host.RunSeconds(1);
         Host.Click(Button("Shuffle"));
         Assert.Equal(140, SoomlaManager.balance);
+        Assert.True(m.peremeshival);
         Assert.Equal("140", Find<SoomlaManager>().test.text);
 
         Host.RunSeconds(3);
