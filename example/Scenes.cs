@@ -268,7 +268,6 @@ public static class Scenes
         {
             LevelBehaviour slot = Btn("Level " + (i + 1), loader.parentForContents.GetChild(0), null).gameObject.AddComponent<LevelBehaviour>();
             slot.GetComponent<Button>().onClick.AddListener(slot.LoadThisLevel);
-            slot.preview = slot.GetComponent<Image>();
             slot.lockedObject = Obj("Locked", slot.transform, typeof(Image));
             slot.starContent = Obj("Stars", slot.transform);
             slot.noStar = Resources.Load<Sprite>("graphics/menu/levels/no_star");
