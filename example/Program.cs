@@ -28,7 +28,8 @@ public static class Program
     /// </summary>
     public static bool RunUntil(Func<bool> done, float seconds = 10f)
     {
-        for (int frames = (int)(seconds * 20); frames > 0 && !done(); frames--)
+        float end = Time.time + seconds;
+        while (!done() && Time.time < end)
             Host.RunFrame();
         return done();
     }

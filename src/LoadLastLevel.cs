@@ -25,7 +25,8 @@ public class LoadLastLevel : MonoBehaviour
 
     /// <summary>
     /// Picks the last open location: the one before the first location, from index 1 on, whose
-    /// predecessor is not complete, and defaults to 0. In it, it picks the level after the last open one. k+1 makes the value 1-based.
+    /// predecessor is not complete, and defaults to 0. In it, it picks the level after the last open
+    /// one. k+1 makes the value 1-based.
     /// </summary>
     public void Load()
     {

@@ -836,14 +836,14 @@ public class MahjongManager : MonoBehaviour
     }
 
     /// <summary>
-    /// True when some run of pairs matches in a row was removed within seconds, first to last.
+    /// True when some pairs matches in a row took at most seconds from the first to the last.
     /// </summary>
     bool Strike(int pairs, float seconds)
     {
-        List<float> times = mapManager.times;
-        for (int i = pairs - 1; i < times.Count; i++)
+        List<float> matches = mapManager.times;
+        for (int i = pairs - 1; i < matches.Count; i++)
         {
-            if (times[i] - times[i - pairs + 1] <= seconds)
+            if (matches[i] - matches[i - pairs + 1] <= seconds)
                 return true;
         }
         return false;

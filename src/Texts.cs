@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>
 /// Gives the interface text for a key in the current language; any language other than Russian
 /// reads English. Both tables follow the WhatText order line by line, so a new key needs a line at

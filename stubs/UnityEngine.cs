@@ -41,13 +41,9 @@ namespace UnityEngine
             return null;
         }
 
-        public static void Destroy(Object obj)
+        public static void Destroy(GameObject obj)
         {
-            GameObject go = obj as GameObject;
-            if (go != null)
-                Engine.Destroy(go);
-            else if (obj is Component && !(obj is Transform))
-                ((Component)obj).gameObject.components.Remove((Component)obj);
+            Engine.Destroy(obj);
         }
 
         public static void DontDestroyOnLoad(Object target)

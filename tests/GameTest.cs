@@ -72,15 +72,18 @@ public abstract class GameTest
     }
 
     /// <summary>
-    /// Clears the board down to one free pair, then takes that pair as the player would.
+    /// Clears the board down to one free pair, then takes that pair as the player would, at the
+    /// given game time when one is given.
     /// </summary>
-    protected static void WinFast(MahjongManager m)
+    protected static void WinFast(MahjongManager m, float time = -1)
     {
         DibMapManager.Para last = m.map.FindAvaliblePara();
         foreach (Dib d in m.map.dibs)
             if (d != last.one && d != last.two)
                 d.Kill(m);
         Program.Tap(last.one);
+        if (time >= 0)
+            m.gameTime = time;
         Program.Tap(last.two);
     }
 

@@ -108,22 +108,11 @@ public class RuleTests : GameTest
         Assert.Equal("Score: 5", m.expLine.exp.text);
     }
 
-    static void WinIn(MahjongManager m, float time)
-    {
-        DibMapManager.Para last = m.map.FindAvaliblePara();
-        foreach (Dib d in m.map.dibs)
-            if (d != last.one && d != last.two)
-                d.Kill(m);
-        Program.Tap(last.one);
-        m.gameTime = time;
-        Program.Tap(last.two);
-    }
-
     [Fact]
     public void Win_StarsByTimeAndCoinsByScore_KeepTheBest()
     {
         MahjongManager m = Game(1);
-        WinIn(m, m.times * 0.9f);
+        WinFast(m, m.times * 0.9f);
         Assert.Equal(new[] { true, true, false }, m.winPopap.stars.Select(s => s.gameObject.activeSelf));
         Assert.Equal((m.expa - 8) / 4 + 10, MahjongManager.moneyForLevel);
         Assert.Equal(200 + MahjongManager.moneyForLevel, SoomlaManager.balance);
@@ -131,7 +120,7 @@ public class RuleTests : GameTest
         float best = m.gameTime;
 
         m = Game(1);
-        WinIn(m, m.times + 1);
+        WinFast(m, m.times + 1);
         Assert.Equal(new[] { true, false, false }, m.winPopap.stars.Select(s => s.gameObject.activeSelf));
         Assert.Equal(2, PlayerInfo.StarCount(Locations.list[0], 0));
         Assert.Equal(best, PlayerInfo.GetBestTime(Locations.list[0], 0));
