@@ -92,14 +92,14 @@ public static class Program
             Console.WriteLine("Location " + location.window.title.text + ": stars " + location.window.stars.text
                 + (location.window.logo.GetComponent<Button>().interactable ? ", open" : ", locked"));
 
-        Locations.list[0].window.Choose();
+        Host.Click(Locations.list[0].window.logo.GetComponent<Button>());
         RunUntil(() => SceneManager.GetActiveScene().name == "Levels" && GameObject.Find("Overlay") == null);
         Console.WriteLine("Scene: Levels, page " + UnityEngine.Object.FindObjectOfType<PagesScrolling>().pages.text);
         LevelBehaviour[] slots = UnityEngine.Object.FindObjectOfType<LevelsLoader>().parentForContents.GetChild(0).GetComponentsInChildren<LevelBehaviour>();
         foreach (LevelBehaviour slot in slots)
             Console.WriteLine("Level " + (slot.level.number + 1) + (slot.locked ? ": locked" : ": open, stars " + slot.level.stars));
 
-        slots[0].LoadThisLevel();
+        Host.Click(slots[0].GetComponent<Button>());
         RunUntil(() => SceneManager.GetActiveScene().name == "Game");
         Host.RunFrame();
         MahjongManager manager = UnityEngine.Object.FindObjectOfType<MahjongManager>();

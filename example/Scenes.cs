@@ -59,6 +59,13 @@ public static class Scenes
         return button;
     }
 
+    // A setting's two arrows, named after it so that each scene finds the one meant.
+    static void Arrows(string name, Transform parent, UnityEngine.Events.UnityAction previous, UnityEngine.Events.UnityAction next)
+    {
+        Btn(name + " Previous", parent, previous);
+        Btn(name + " Next", parent, next);
+    }
+
     static RectTransform Fill(Transform slider)
     {
         return Sized(Obj("Fill", slider, typeof(Image)), 220, 20);
@@ -155,7 +162,7 @@ public static class Scenes
 
         LocationWindow window = Obj("Location", null, typeof(LocationWindow)).GetComponent<LocationWindow>();
         window.title = Add<Text>("Title", window.transform);
-        window.logo = Btn("Logo", window.transform, null).image;
+        window.logo = Btn("Logo", window.transform, window.Choose).image;
         window.stars = Add<Text>("Stars", window.transform);
         window.popap = Add<Image>("Popup", window.transform);
         window.block = Obj("Block", window.transform);
@@ -178,8 +185,9 @@ public static class Scenes
         Btn("Settings Button", main.transform, () => Open(settings, shadow));
         GameObject fullVersion = Obj("Full Version", windows, typeof(Image));
         fullVersion.SetActive(false);
-        ItemContent item = Obj("Item", null, typeof(Image), typeof(ItemContent)).GetComponent<ItemContent>();
+        ItemContent item = Btn("Item", null, null).gameObject.AddComponent<ItemContent>();
         item.image = item.GetComponent<Image>();
+        item.GetComponent<Button>().onClick.AddListener(item.ChooseThis);
         GameObject itemPrefab = Host.Prefab(item.gameObject);
         LogoContent logo = List("Dibs", settings.transform, fullVersion, typeof(LogoContent)).GetComponent<LogoContent>();
         logo.prefabItem = itemPrefab;
@@ -190,16 +198,30 @@ public static class Scenes
         backgrounds.toggleGroup = backgrounds.GetComponent<MyToggleGroup>();
         backgrounds.np = backgrounds.transform.parent.parent.GetComponent<NormalizePositionSettings>();
         backgrounds.bgUI = background;
-        Add<ShowFreeDibsRegulator>("Free Dibs", settings.transform).text = Lang("Value", settings.transform, WhatText.TurnedOn);
-        Add<ShowScoreRegulator>("Score", settings.transform).text = Lang("Value", settings.transform, WhatText.TurnedOn);
-        Add<ShowTimeRegulator>("Time", settings.transform).text = Lang("Value", settings.transform, WhatText.TurnedOn);
-        Add<LanguageRegulator>("Language", settings.transform);
+        ShowFreeDibsRegulator freeDibs = Add<ShowFreeDibsRegulator>("Free Dibs", settings.transform);
+        freeDibs.text = Lang("Value", settings.transform, WhatText.TurnedOn);
+        Arrows("Free Dibs", settings.transform, freeDibs.Previous, freeDibs.Next);
+        ShowScoreRegulator score = Add<ShowScoreRegulator>("Score", settings.transform);
+        score.text = Lang("Value", settings.transform, WhatText.TurnedOn);
+        Arrows("Score", settings.transform, score.Previous, score.Next);
+        ShowTimeRegulator time = Add<ShowTimeRegulator>("Time", settings.transform);
+        time.text = Lang("Value", settings.transform, WhatText.TurnedOn);
+        Arrows("Time", settings.transform, time.Previous, time.Next);
+        LanguageRegulator language = Add<LanguageRegulator>("Language", settings.transform);
+        Arrows("Language", settings.transform, language.PreviousLanguage, language.NextLanguage);
         Lang("Language Value", settings.transform, WhatText.LanguageValue);
         MusicRegulator music = Obj("Music", settings.transform, typeof(Slider), typeof(MusicRegulator)).GetComponent<MusicRegulator>();
         music.fill = Fill(music.transform);
+        music.GetComponent<Slider>().onValueChanged.AddListener(music.SetVolume);
         SoundRegulator sound = Obj("Sound", settings.transform, typeof(Slider), typeof(SoundRegulator)).GetComponent<SoundRegulator>();
         sound.fill = Fill(sound.transform);
-        Btn("Mute", settings.transform, null).gameObject.AddComponent<MutingMusic>();
+        sound.GetComponent<Slider>().onValueChanged.AddListener(sound.SetVolume);
+        MutingMusic mute = Btn("Mute", settings.transform, null).gameObject.AddComponent<MutingMusic>();
+        mute.GetComponent<Button>().onClick.AddListener(mute.Click);
+        mute.on1 = new Sprite { name = "Sound On" };
+        mute.on2 = new Sprite { name = "Sound On Pressed" };
+        mute.off1 = new Sprite { name = "Sound Off" };
+        mute.off2 = new Sprite { name = "Sound Off Pressed" };
 
         AlphaCloser statistics = Window("Statistics", windows, blocks);
         Add<StatisticsLoadInfo>("Info", statistics.transform).text = Add<Text>("Text", statistics.transform);
@@ -226,7 +248,8 @@ public static class Scenes
         costs.back = Add<Text>("Back", costs.transform);
         costs.shuffle = Add<Text>("Shuffle", costs.transform);
         costs.avalible = Add<Text>("Avalible", costs.transform);
-        Add<GA_TrackButtonUI>("More Games", canvas);
+        GA_TrackButtonUI moreGames = Btn("More Games", canvas, null).gameObject.AddComponent<GA_TrackButtonUI>();
+        moreGames.GetComponent<Button>().onClick.AddListener(() => moreGames.Track("MORE_GAMES"));
         Loading(false);
     }
 
@@ -313,10 +336,15 @@ public static class Scenes
         manager.timeText.text = Add<Text>("Text", manager.timeText.transform);
         manager.timeText.razdelitel = ":";
 
+        // The bonus buttons sit on a panel whose animator the bonuses button flips.
+        Animator bonuses = Add<Animator>("Bonuses", canvas);
+        OpenBonuses openBonuses = Btn("Bonuses Button", canvas, null).gameObject.AddComponent<OpenBonuses>();
+        openBonuses.animator = bonuses;
+        openBonuses.GetComponent<Button>().onClick.AddListener(openBonuses.Click);
         CostsTexts costs = Add<CostsTexts>("Costs", canvas);
-        costs.back = Btn("Back Step", canvas, mapManager.BackStep).gameObject.AddComponent<Text>();
-        costs.avalible = Btn("Avalible", canvas, mapManager.ShowAvalible).gameObject.AddComponent<Text>();
-        costs.shuffle = Btn("Shuffle", canvas, manager.ShuffleMoney).gameObject.AddComponent<Text>();
+        costs.back = Btn("Back Step", bonuses.transform, mapManager.BackStep).gameObject.AddComponent<Text>();
+        costs.avalible = Btn("Avalible", bonuses.transform, mapManager.ShowAvalible).gameObject.AddComponent<Text>();
+        costs.shuffle = Btn("Shuffle", bonuses.transform, manager.ShuffleMoney).gameObject.AddComponent<Text>();
 
         Transform windows = Obj("Windows", canvas).transform;
         manager.shadow = Window("Shadow", windows, blocks);
@@ -357,6 +385,12 @@ public static class Scenes
 
         manager.newLvl = Window("New Level", windows, blocks);
         Add<Text>("Description", Obj("Content", manager.newLvl.transform).transform);
+        Btn("Ok", manager.newLvl.transform, () =>
+        {
+            manager.newLvl.Close(0.2f);
+            manager.shadow.Close(0.2f);
+            manager.WinOrRateUs();
+        });
         manager.shop = Window("Shop", windows, blocks);
         manager.fullVersionPopap = Obj("Full Version", windows, typeof(Image));
         manager.fullVersionPopap.SetActive(false);
@@ -365,13 +399,28 @@ public static class Scenes
         ShowFreeDibsRegulator free = Add<ShowFreeDibsRegulator>("Free Dibs", settings.transform);
         free.manager = manager;
         free.text = Lang("Value", free.transform, WhatText.TurnedOn);
+        Arrows("Free Dibs", settings.transform, free.Previous, free.Next);
         ShowScoreRegulator score = Add<ShowScoreRegulator>("Score", settings.transform);
         score.manager = manager;
         score.text = Lang("Value", score.transform, WhatText.TurnedOn);
+        Arrows("Score", settings.transform, score.Previous, score.Next);
         ShowTimeRegulator time = Add<ShowTimeRegulator>("Time", settings.transform);
         time.manager = manager;
         time.text = Lang("Value", time.transform, WhatText.TurnedOn);
-        Btn("Settings Button", canvas, () => Open(settings, manager.shadow));
+        Arrows("Time", settings.transform, time.Previous, time.Next);
+
+        // A panel of buttons that the menu button opens; Escape closes it while its blocker shows.
+        AnimationBTNS buttons = Obj("Buttons", canvas, typeof(Animation), typeof(AnimationBTNS)).GetComponent<AnimationBTNS>();
+        buttons.GetComponent<Animation>().AddClip(Anim(0.3f), "BTNS Open");
+        buttons.GetComponent<Animation>().AddClip(Anim(0.3f), "BTNS Close");
+        buttons.blocker = Obj("Buttons Blocker", canvas, typeof(Image));
+        buttons.blocker.SetActive(false);
+        Btn("Menu Button", canvas, () =>
+        {
+            buttons.Animate("BTNS Open");
+            buttons.blocker.SetActive(true);
+        });
+        Btn("Settings Button", buttons.transform, () => Open(settings, manager.shadow));
         Loading(false);
     }
 

@@ -7,18 +7,36 @@ using UnityEngine.Events;
 namespace UnityEngine.Events
 {
     public delegate void UnityAction();
+    public delegate void UnityAction<T0>(T0 arg0);
+
+    // The listeners a copy carries over; Instantiate points those of copied objects at the copies.
+    [Serializable]
+    public abstract class UnityEventBase
+    {
+        [NonSerialized] internal List<Delegate> listeners = new List<Delegate>();
+    }
 
     [Serializable]
-    public class UnityEvent
+    public class UnityEvent : UnityEventBase
     {
-        [NonSerialized] readonly List<UnityAction> listeners = new List<UnityAction>();
-
         public void AddListener(UnityAction call) { listeners.Add(call); }
 
         public void Invoke()
         {
             foreach (UnityAction call in listeners.ToArray())
                 call();
+        }
+    }
+
+    [Serializable]
+    public class UnityEvent<T0> : UnityEventBase
+    {
+        public void AddListener(UnityAction<T0> call) { listeners.Add(call); }
+
+        public void Invoke(T0 arg0)
+        {
+            foreach (UnityAction<T0> call in listeners.ToArray())
+                call(arg0);
         }
     }
 }
@@ -66,7 +84,26 @@ namespace UnityEngine.UI
 
     public class Slider : Selectable
     {
-        public float value;
+        [Serializable]
+        public class SliderEvent : UnityEvent<float>
+        {
+        }
+
+        public SliderEvent onValueChanged = new SliderEvent();
+        float m_Value;
+
+        // A new value is sent to the listeners, as when the player moves the handle.
+        public float value
+        {
+            get { return m_Value; }
+            set
+            {
+                if (m_Value == value)
+                    return;
+                m_Value = value;
+                onValueChanged.Invoke(value);
+            }
+        }
     }
 
     // The view is this object's rect; the normalized position follows the content's place in it.

@@ -562,6 +562,14 @@ namespace UnityEngine
             Object o = value as Object;
             if (!ReferenceEquals(o, null))
                 return map.ContainsKey(o) ? map[o] : o;
+            Events.UnityEventBase unityEvent = value as Events.UnityEventBase;
+            if (unityEvent != null)
+            {
+                Events.UnityEventBase copy = (Events.UnityEventBase)Activator.CreateInstance(value.GetType(), true);
+                foreach (Delegate call in unityEvent.listeners)
+                    copy.listeners.Add(call.Target is Object target && map.ContainsKey(target) ? Delegate.CreateDelegate(call.GetType(), map[target], call.Method) : call);
+                return copy;
+            }
             Array array = value as Array;
             if (array != null)
             {

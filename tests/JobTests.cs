@@ -139,6 +139,12 @@ public class JobTests : GameTest
         Host.Click(Button("Back Step"));
         Assert.True(m.shop.gameObject.activeSelf);
         Assert.Equal(5, SoomlaManager.balance);
+
+        Animator panel = GameObject.Find("Bonuses").GetComponent<Animator>();
+        Host.Click(Button("Bonuses Button"));
+        Assert.True(panel.GetBool("boom"));
+        Host.Click(Button("Bonuses Button"));
+        Assert.False(panel.GetBool("boom"));
     }
 
     static Touch Finger(float x, float y)
@@ -243,7 +249,7 @@ public class JobTests : GameTest
         Menu();
         Host.Click(Button("Play"));
         Host.RunFrame();
-        Locations.list[0].window.Choose();
+        Host.Click(Locations.list[0].window.logo.GetComponent<Button>());
         Host.RunFrame();
         Assert.Equal("Levels", SceneManager.GetActiveScene().name);
         Assert.NotNull(GameObject.Find("Overlay"));
@@ -293,30 +299,45 @@ public class JobTests : GameTest
         Assert.Equal(300f, ((RectTransform)dibs.transform).anchoredPosition.x);
         Assert.Equal(4, backgrounds.toggleGroup.number);
 
-        backgrounds.transform.GetChild(1).GetComponent<ItemContent>().ChooseThis();
+        Host.Click(backgrounds.transform.GetChild(1).GetComponent<Button>());
         Assert.True(GameObject.Find("Full Version").activeSelf);
         Assert.Equal(4, backgrounds.toggleGroup.number);
 
         ShowFreeDibsRegulator free = Find<ShowFreeDibsRegulator>();
-        free.Next();
+        Host.Click(Button("Free Dibs Next"));
         Assert.False(PlayerInfo.Static.showFreeDibs);
         Assert.Equal(Texts.GetText(WhatText.TurnedOff), TextOf(free.text));
-        Find<ShowScoreRegulator>().Previous();
-        Find<ShowTimeRegulator>().Next();
+        Host.Click(Button("Score Previous"));
+        Host.Click(Button("Time Next"));
         Assert.False(PlayerInfo.Static.showScore || PlayerInfo.Static.showTime);
+        Assert.Equal(Texts.GetText(WhatText.TurnedOff), TextOf(Find<ShowScoreRegulator>().text));
 
-        Find<MusicRegulator>().SetVolume(0.5f);
-        Assert.Equal(0.5f, Sounds.manager.musicSource.volume);
-        Find<SoundRegulator>().SetVolume(0.25f);
+        GameObject.Find("Music").GetComponent<Slider>().value = 0.3f;
+        Assert.Equal(0.3f, Sounds.manager.musicSource.volume);
+        GameObject.Find("Sound").GetComponent<Slider>().value = 0.25f;
         Assert.Equal(0.25f, PlayerInfo.Static.soundVolume);
-        Find<MutingMusic>().Click();
+        MutingMusic mute = Find<MutingMusic>();
+        Host.Click(Button("Mute"));
         Assert.True(PlayerInfo.Static.mutedSound);
+        Assert.Same(mute.off1, Button("Mute").image.sprite);
 
         string english = TextOf(GameObject.Find("Language Value").transform);
-        Find<LanguageRegulator>().NextLanguage();
+        Host.Click(Button("Language Next"));
         Assert.Equal(Language.Russian, PlayerInfo.Static.language);
         Assert.NotEqual(english, TextOf(GameObject.Find("Language Value").transform));
         Assert.Equal(Texts.GetText(WhatText.NewGame), TextOf(Find<LoadLastLevel>().transform.GetChild(0)));
+        Host.Click(Button("Language Previous"));
+        Assert.Equal(english, TextOf(GameObject.Find("Language Value").transform));
+
+        MahjongManager m = Game(1);
+        Assert.False(m.expLine.gameObject.activeSelf || m.timeText.gameObject.activeSelf);
+        Host.Click(Button("Settings Button"));
+        Host.Click(Button("Free Dibs Previous"));
+        Host.Click(Button("Score Next"));
+        Host.Click(Button("Time Previous"));
+        Assert.True(PlayerInfo.Static.showFreeDibs && PlayerInfo.Static.showScore && PlayerInfo.Static.showTime);
+        Assert.True(m.expLine.gameObject.activeSelf && m.timeText.gameObject.activeSelf);
+        Assert.Equal(Texts.GetText(WhatText.TurnedOn), TextOf(Find<ShowTimeRegulator>().text));
     }
 
     [Fact]
@@ -346,6 +367,10 @@ public class JobTests : GameTest
         Host.RunSeconds(1.1f);
         Assert.True(m.newLvl.gameObject.activeSelf);
         Assert.Equal(Texts.GetText(WhatText.YourLevelUp1) + 2 + Texts.GetText(WhatText.YourLevelUp2), TextOf(m.newLvl.transform.FindChild("Content").FindChild("Description")));
+        Host.Click(Button("Ok"));
+        Host.RunSeconds(0.3f);
+        Assert.False(m.newLvl.gameObject.activeSelf);
+        Assert.True(m.winPopap.gameObject.activeSelf);
 
         List<string> toasts = Toasts(30);
         Assert.Contains(Texts.GetText(WhatText.AchieveComplited) + ": \"" + Texts.GetText(WhatText.FirstSteps) + "\"!", toasts);
@@ -380,6 +405,11 @@ public class JobTests : GameTest
         Assert.Null(GameObject.Find("Settings"));
         Assert.False(m.pause);
         Assert.Equal(1f, face.color.a);
+        Host.Click(Button("Menu Button"));
+        Assert.True(GameObject.Find("Buttons Blocker").activeSelf);
+        Host.ReleaseKey(KeyCode.Escape);
+        Host.RunFrame();
+        Assert.Null(GameObject.Find("Buttons Blocker"));
 
         RemovePair(m);
         Assert.True(Sounds.GetLastTime(Musics.Accept2) > 0);
@@ -399,10 +429,10 @@ public class JobTests : GameTest
 
         Menu();
         Assert.True(AdSDK.bannerVisible);
-        Assert.Contains("Event: MORE_GAMES", Printed(() => Find<GA_TrackButtonUI>().Track("MORE_GAMES")));
+        Assert.Contains("Event: MORE_GAMES", Printed(() => Host.Click(Button("More Games"))));
         Host.Click(Button("Play"));
         Host.RunFrame();
-        Locations.list[0].window.Choose();
+        Host.Click(Locations.list[0].window.logo.GetComponent<Button>());
         Assert.NotNull(GameObject.Find("Overlay"));
         Host.RunFrame();
         Assert.False(AdSDK.bannerVisible);

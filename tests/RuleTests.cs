@@ -159,6 +159,16 @@ public class RuleTests : GameTest
         Assert.Contains("FINNISHED_LVL_00GARDEN_015", printed);
         Assert.DoesNotContain("OPENED_", printed);
         Assert.True(m.winPopap.gameObject.activeSelf);
+
+        // After a level-up, the New Level window's button makes the same choice.
+        Host.SetInternetReachability(NetworkReachability.ReachableViaLocalAreaNetwork);
+        PlayerInfo.Static.exp = 99;
+        m = Game(15);
+        WinFast(m);
+        Host.RunSeconds(1.1f);
+        Host.Click(Button("Ok"));
+        Assert.True(m.rateUs.gameObject.activeSelf);
+        Assert.False(m.winPopap.gameObject.activeSelf);
     }
 
     [Fact]
