@@ -388,7 +388,6 @@ public static class Scenes
         Btn("Ok", manager.newLvl.transform, () =>
         {
             manager.newLvl.Close(0.2f);
-            manager.shadow.Close(0.2f);
             manager.WinOrRateUs();
         });
         manager.shop = Window("Shop", windows, blocks);

@@ -375,6 +375,9 @@ public class JobTests : GameTest
         List<string> toasts = Toasts(30);
         Assert.Contains(Texts.GetText(WhatText.AchieveComplited) + ": \"" + Texts.GetText(WhatText.FirstSteps) + "\"!", toasts);
         Assert.Contains(toasts, t => t.Contains(Texts.GetText(WhatText.CollectPole)));
+        Host.ReleaseKey(KeyCode.Escape);
+        Host.RunFrame();
+        Assert.Equal("Menu", SceneManager.GetActiveScene().name);
     }
 
     [Fact]
