@@ -75,7 +75,7 @@ public class BackgroundContent : MonoBehaviour
     {
         if (prevToggle == toggleGroup.number) return;
         prevToggle = toggleGroup.number;
-        if (PlayerInfo.Static.numBackground != toggleGroup.number)
+        if (PlayerInfo.Static.numBackground != toggleGroup.number - 1)
         {
             AdSDK.SendEvent("BG_SET_" + toggleGroup.number);
         }

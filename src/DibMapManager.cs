@@ -83,6 +83,7 @@ public class DibMapManager : MonoBehaviour
                 para.two.Reincarnation(manager);
                 manager.UpdateMinScale();
                 UnpickAllDibs(manager.map);
+                prev = null;
 
                 // Blocks input for half a second while the tiles come back.
                 animTime = 0.5f;

@@ -25,8 +25,8 @@ public class LoadLastLevel : MonoBehaviour
 
     /// <summary>
     /// Picks the last open location: the one before the first location, from index 1 on, whose
-    /// predecessor is not complete, and defaults to 0. In it, it picks the level after the last open
-    /// one. k+1 makes the value 1-based.
+    /// predecessor is not complete, and defaults to 0. In it, it picks the last open level, which is
+    /// the last level once all are open. k+1 makes the value 1-based.
     /// </summary>
     public void Load()
     {
@@ -41,7 +41,7 @@ public class LoadLastLevel : MonoBehaviour
             }
         }
         Location.choosed = Locations.list[i];
-        int k = 0;
+        int k = Location.choosed.countMax - 1;
         for (int j = 1; j < Location.choosed.countMax; j++)
         {
             if (!PlayerInfo.OpennedLevel(Location.choosed, j))

@@ -62,7 +62,7 @@ public class LogoContent : MonoBehaviour
     {
         if (prevToggle == toggleGroup.number) return;
         prevToggle = toggleGroup.number;
-        if (PlayerInfo.Static.numDibs != toggleGroup.number)
+        if (PlayerInfo.Static.numDibs != toggleGroup.number - 1)
         {
             AdSDK.SendEvent("DIBS_SET_" + toggleGroup.number);
         }

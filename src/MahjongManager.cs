@@ -591,7 +591,7 @@ public class MahjongManager : MonoBehaviour
         {
             rateUs.gameObject.SetActive(true);
             PlayerPrefs.SetInt("rateUsCalled", PlayerPrefs.GetInt("rateUsCalled") + 1);
-            AdSDK.SendEvent("RATEUS_DIALOG_" + (PlayerPrefs.GetInt("rateUsCalled") + 1));
+            AdSDK.SendEvent("RATEUS_DIALOG_" + PlayerPrefs.GetInt("rateUsCalled"));
         }
         else
             winPopap.gameObject.SetActive(true);
@@ -732,7 +732,7 @@ public class MahjongManager : MonoBehaviour
                 {
                     Invoke("OpenRateUs", 1f);
                     PlayerPrefs.SetInt("rateUsCalled", PlayerPrefs.GetInt("rateUsCalled") + 1);
-                    AdSDK.SendEvent("RATEUS_DIALOG_" + (PlayerPrefs.GetInt("rateUsCalled") + 1));
+                    AdSDK.SendEvent("RATEUS_DIALOG_" + PlayerPrefs.GetInt("rateUsCalled"));
                 }
                 else
                     Invoke("OpenWinPopap", 1f);

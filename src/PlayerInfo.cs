@@ -420,10 +420,10 @@ public static class PlayerInfo
                     d--;
                 }
                 // Borrowing a day goes back one month and adds that month's length.
-                while (d < 0)
+                while (d < 1)
                 {
                     m--;
-                    while (m < 0)
+                    while (m < 1)
                     {
                         m += 12;
                         y--;
@@ -431,7 +431,7 @@ public static class PlayerInfo
 
                     d += System.DateTime.DaysInMonth(y, m);
                 }
-                while (m < 0)
+                while (m < 1)
                 {
                     m += 12;
                     y--;

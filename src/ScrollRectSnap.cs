@@ -53,13 +53,14 @@ public class ScrollRectSnap : MonoBehaviour
         {
             points = new float[screens];
             // With 2 screens stepSize is 1, giving stops at 0 and 1.
-            stepSize = 1f / (screens - 1);
+            stepSize = 1f / Mathf.Max(screens - 1, 1);
 
             for (int i = 0; i < screens; ++i)
                 points[i] = i * stepSize;
         }
         else
         {
+            points = new float[1];
             points[0] = 0;
         }
     }

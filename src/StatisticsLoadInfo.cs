@@ -27,6 +27,6 @@ public class StatisticsLoadInfo : MonoBehaviour {
 
     private void OnDisable()
     {
-        TimeInGameCollecter.ResetTime();
+        TimeInGameCollecter.UpdateTime();
     }
 }

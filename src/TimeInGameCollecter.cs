@@ -16,7 +16,7 @@ public class TimeInGameCollecter : MonoBehaviour
         time = 0;
     }
 
-    public void UpdateTime()
+    public static void UpdateTime()
     {
         PlayerInfo.Static.timeInGame += time;
         time = 0;

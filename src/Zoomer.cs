@@ -134,6 +134,7 @@ public class Zoomer : MonoBehaviour
                     mouse = Camera.main.ScreenToWorldPoint(t.position);
                     Vector2 da = toS + dS;
                     p0 = mouse - da;
+                    mouse0 = mouse;
                     begin1 = false;
                     delay = false;
                 }
@@ -144,7 +145,7 @@ public class Zoomer : MonoBehaviour
 
                     // A drag counts as a move once the finger goes past DISTANCE_MOVED from the
                     // grab point; moved resets on mouse down.
-                    if (!moved && Vector2.Distance(mouse - toS - dS, p0) > DISTANCE_MOVED)
+                    if (!moved && Vector2.Distance(mouse, mouse0) > DISTANCE_MOVED)
                     {
                         moved = true;
                     }

@@ -118,9 +118,15 @@ public class JobTests : GameTest
         MahjongManager m = Game(1);
         RemovePair(m);
         Host.RunSeconds(1);
+        Dib picked = Program.SafePair(m.map).one;
+        Program.Tap(picked);
         Host.Click(Button("Back Step"));
         Assert.Equal(16, m.map.getActiveCount);
         Assert.Equal(190, SoomlaManager.balance);
+        // The undo drops the selection, so the next two taps take a pair.
+        RemovePair(m);
+        Assert.Equal(14, m.map.getActiveCount);
+        Assert.True(picked.gameObject.activeSelf);
 
         Host.RunSeconds(1);
         Host.Click(Button("Avalible"));
@@ -166,6 +172,8 @@ public class JobTests : GameTest
         Assert.True(m.transform.localScale.x > scale + 0.3f);
         Assert.True(Zoomer.moved);
 
+        Host.PressMouse();
+        Host.RunFrame();
         float x = m.transform.position.x;
         for (int i = 0; i < 10; i++)
         {
@@ -173,6 +181,7 @@ public class JobTests : GameTest
             Host.RunFrame();
         }
         Assert.True(m.transform.position.x > x);
+        Assert.True(Zoomer.moved);
     }
 
     [Fact]
@@ -353,6 +362,11 @@ public class JobTests : GameTest
         string statistics = Find<StatisticsLoadInfo>().text.text;
         Assert.Contains(Texts.GetText(WhatText.CollectedPoles) + ": 3", statistics);
         Assert.Contains(GameTime.FloatTimeToString(PlayerInfo.Static.timeInGame, true), statistics);
+        Host.RunSeconds(1);
+        Host.ReleaseKey(KeyCode.Escape);
+        Host.RunSeconds(0.5f);
+        Menu();
+        Assert.InRange(PlayerInfo.Static.timeInGame, 3.5f, 3.8f);
 
         Host.Click(Button("Help Button"));
         Assert.Contains("144 dibs", TextOf(Find<HelpText>()));

@@ -141,7 +141,7 @@ public class RuleTests : GameTest
         });
         Assert.Contains("FINNISHED_FIRST_LVL_00GARDEN_015", printed);
         Assert.Contains("OPENED_01MOUNTAINS", printed);
-        Assert.Contains("RATEUS_DIALOG_2", printed);
+        Assert.Contains("RATEUS_DIALOG_1", printed);
         Assert.True(m.rateUs.gameObject.activeSelf);
         Assert.False(m.winPopap.gameObject.activeSelf);
         Host.Click(GameObject.Find("To Rate").GetComponent<Button>());
@@ -235,6 +235,9 @@ public class RuleTests : GameTest
         for (int i = 0; i < keys.Length; i++)
             PlayerPrefs.SetInt(keys[i], last[i]);
         Assert.InRange((PlayerInfo.Shop.lastDateTime - new DateTime(2027, 1, 1, 0, 0, 1)).TotalSeconds, -5, 5);
+        PlayerPrefs.SetInt("lastMonth", 0);
+        PlayerPrefs.SetInt("lastDay", 0);
+        Assert.InRange((PlayerInfo.Shop.lastDateTime - new DateTime(2025, 12, 1, 0, 0, 1)).TotalSeconds, -5, 5);
     }
 
     [Fact]
@@ -266,6 +269,13 @@ public class RuleTests : GameTest
         Menu();
         Host.Click(Button("Continue"));
         Assert.Equal(4, MahjongManager.levelChoosed);
+        Host.RunFrame();
+
+        for (int i = 3; i < 14; i++)
+            PlayerInfo.SetBestTimeIfFaster(garden, i, 30);
+        Menu();
+        Host.Click(Button("Continue"));
+        Assert.Equal(15, MahjongManager.levelChoosed);
     }
 
     [Fact]
