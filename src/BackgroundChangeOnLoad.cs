@@ -11,7 +11,7 @@ public class BackgroundChangeOnLoad : MonoBehaviour
 
         if(PlayerInfo.Static.randomBackground)
         {
-            num = Random.Range(0, 6);
+            num = Random.Range(0, BackgroundContent.COUNT);
         }
 
         image.sprite = Resources.Load<Sprite>("graphics/background_game");

@@ -71,7 +71,7 @@ public class DibMapManager : MonoBehaviour
         if(animTime > 0)
             return;
 
-        if(SoomlaManager.balance >= 10)
+        if(SoomlaManager.balance >= PlayerInfo.Shop.COST_BACK)
         {
             if(history.Count > 0)
             {
@@ -88,7 +88,7 @@ public class DibMapManager : MonoBehaviour
                 // Blocks input for half a second while the tiles come back.
                 animTime = 0.5f;
 
-                SoomlaManager.AddMoney(-10);
+                SoomlaManager.AddMoney(-PlayerInfo.Shop.COST_BACK);
                 AdSDK.SendEvent("BACK_MONEY");
             }
         }
@@ -107,7 +107,7 @@ public class DibMapManager : MonoBehaviour
         if(animTime > 0)
             return;
 
-        if(SoomlaManager.balance >= 20)
+        if(SoomlaManager.balance >= PlayerInfo.Shop.COST_AVALIBLE)
         {
             showPara = manager.map.FindAvaliblePara();
             manager.podskazival = true;
@@ -116,7 +116,7 @@ public class DibMapManager : MonoBehaviour
             showPara.two.StartAnimShow();
             
             animTime = 0.5f;
-            SoomlaManager.AddMoney(-20);
+            SoomlaManager.AddMoney(-PlayerInfo.Shop.COST_AVALIBLE);
             AdSDK.SendEvent("SHOW_MONEY");
         }
         else

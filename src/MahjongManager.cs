@@ -607,7 +607,7 @@ public class MahjongManager : MonoBehaviour
         if (mapManager.animTime > 0)
             return;
 
-        if (SoomlaManager.balance >= 30)
+        if (SoomlaManager.balance >= PlayerInfo.Shop.COST_SHUFFLE)
         {
             if (map.Shuffle(tiles))
             {
@@ -616,7 +616,7 @@ public class MahjongManager : MonoBehaviour
                 mapManager.prev = null;
                 mapManager.animTime = 2f;
                 peremeshival = true;
-                SoomlaManager.AddMoney(-30);
+                SoomlaManager.AddMoney(-PlayerInfo.Shop.COST_SHUFFLE);
                 AdSDK.SendEvent("SHUFFLED_MONEY_LVL_" + Location.toAnalytics + "_" + levelEvent);
             }
         }

@@ -10,7 +10,7 @@ public class InitSoomla : MonoBehaviour
         if (!PlayerPrefs.HasKey("firstMoney"))
         {
             // This replaces the balance rather than adding to it.
-            SoomlaManager.ChangeBalance(200);
+            SoomlaManager.ChangeBalance(PlayerInfo.Shop.FIRST_MONEY);
             PlayerPrefs.SetInt("firstMoney", 1);
         }
     }

@@ -11,8 +11,7 @@ public class SoundPlay : MonoBehaviour
     {
         if (Input.GetKeyDown(KeyCode.Escape))
         {
-            // Escape plays the sound for index 5.
-            Play(5);
+            Play((int)Musics.Close);
         }
     }
 }

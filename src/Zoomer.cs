@@ -19,7 +19,7 @@ public class Zoomer : MonoBehaviour
     bool begin1 = true, begin2 = true;
 
     float min { get { return manager.minScale; } }
-    float max { get { return 2.5f; } }
+    float max { get { return MahjongManager.MAX_SCALE; } }
     float now { get { return manager.transform.localScale.x; } }
     float speedH { get { return 1f / Screen.height; } }
 
