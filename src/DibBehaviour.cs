@@ -14,8 +14,7 @@ public class DibBehaviour : MonoBehaviour
         get {
             if(imageContent == null)
                 imageContent = gameObject;
-            SpriteRenderer sr = imageContent.GetComponent<SpriteRenderer>();
-            return sr;
+            return imageContent.GetComponent<SpriteRenderer>();
         }
     }
 

@@ -27,11 +27,9 @@ public class DibMap
         {
             for(int j = i+1; j < dibs.Count; j++)
             {
-                bool one = dibs[i].AddCloses(dibs[j]);
-                if(!one)
+                if(!dibs[i].AddCloses(dibs[j]))
                     return false;
-                bool two = dibs[j].AddCloses(dibs[i]);
-                if(!two)
+                if(!dibs[j].AddCloses(dibs[i]))
                     return false;
             }
         }
@@ -73,8 +71,7 @@ public class DibMap
                 {
                     if(dibs[j].active && dibs[j].free && dibs[i].Raven(dibs[j]))
                     {
-                        DibMapManager.Para para = new DibMapManager.Para(dibs[i],dibs[j]);
-                        return para;
+                        return new DibMapManager.Para(dibs[i],dibs[j]);
                     }
                 }
             }
@@ -122,13 +119,11 @@ public class DibMap
         xRF = new int[dibs.Count/2];
         yRF = new int[dibs.Count/2];
 
-        bool result;
         countPereborov = 0;
         // depth is the number of pairs RandomSearch must remove. xRF and yRF hold the positions of
         // each pair, in removal order.
         depth = dibs.Count/2;
-        result = RandomSearch(0);
-        if(!result)
+        if(!RandomSearch(0))
         {
             MyDebug.LogWarning("Такое поле невозможно собрать!");
             return false;
@@ -177,10 +172,7 @@ public class DibMap
 
         depth = shower/2;
 
-        bool result;
-        result = RandomSearch(0);
-
-        if(result)
+        if(RandomSearch(0))
         {
             List<int> listId = new List<int>();
             for(int i = 0; i < depth; i++)

@@ -2,12 +2,6 @@ using UnityEngine;
 
 public class GA_TrackButtonUI : MonoBehaviour
 {
-
-    public GA_TrackButtonUI()
-    {
-
-    }
-
     /// <summary>
     /// Sends key as an analytics event name.
     /// </summary>

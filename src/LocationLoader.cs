@@ -71,9 +71,8 @@ public class LocationLoader : MonoBehaviour
 
     void Start()
     {
-        ScrollRect component = transform.parent.parent.GetComponent<ScrollRect>();
         // The list starts scrolled to the far left.
-        component.horizontalNormalizedPosition = 0;
+        transform.parent.parent.GetComponent<ScrollRect>().horizontalNormalizedPosition = 0;
     }
 
     /// <summary>
