@@ -158,19 +158,19 @@ public class DibMap
     /// </summary>
     public bool Shuffle(MahjongManager.EntryTile[] tiles)
     {
-        int shower = 0;
+        int activeCount = 0;
         int[] newCounts = new int[tiles.Length];
         foreach(Dib d in dibs)
         {
             if(d.active)
             {
-                shower++;
+                activeCount++;
                 newCounts[d.id]++;
             }
         }
 
 
-        depth = shower/2;
+        depth = activeCount/2;
 
         if(RandomSearch(0))
         {
@@ -190,13 +190,13 @@ public class DibMap
 
             for(int i = 0; i < depth; i++)
             {
-                int akutabu = listId[i];
-                dibs[xRF[i]].id = akutabu;
-                dibs[yRF[i]].id = akutabu;
-                if(tiles[akutabu].type)
+                int id = listId[i];
+                dibs[xRF[i]].id = id;
+                dibs[yRF[i]].id = id;
+                if(tiles[id].type)
                 {
-                    dibs[xRF[i]].subId = Random.Range(0, tiles[akutabu].count);
-                    dibs[yRF[i]].subId = Random.Range(0, tiles[akutabu].count);
+                    dibs[xRF[i]].subId = Random.Range(0, tiles[id].count);
+                    dibs[yRF[i]].subId = Random.Range(0, tiles[id].count);
                 }
             }
             return true;
@@ -276,15 +276,15 @@ public class DibMap
     /// </summary>
     int[] GetCounts(int count, MahjongManager mj)
     {
-        int count1 = 0;
+        int id = 0;
         int[] c = new int[mj.tiles.Length];
 
         while(count > 0)
         {
-            c[count1] += 2;
-            count1++;
-            if(count1 == mj.tiles.Length)
-                count1 = 0;
+            c[id] += 2;
+            id++;
+            if(id == mj.tiles.Length)
+                id = 0;
 
             count -= 2;
         }

@@ -451,19 +451,18 @@ public class MahjongManager : MonoBehaviour
 
     /// <summary>
     /// Picks the largest uniform scale at which the layout fits between the four edge markers,
-    /// capped at MAX_SCALE. The X/Y names are swapped but consistent: width over width and height
-    /// over height.
+    /// capped at MAX_SCALE.
     /// </summary>
     public void UpdateMinScale()
     {
-        float botTopX = topEdge.position.y - botEdge.position.y;
-        float botTopY = rightEdge.position.x - leftEdge.position.x;
+        float hallHeight = topEdge.position.y - botEdge.position.y;
+        float hallWidth = rightEdge.position.x - leftEdge.position.x;
 
-        float dibMetricsX = top - bot;
-        float dibMetricsY = right - left;
+        float dibsHeight = top - bot;
+        float dibsWidth = right - left;
 
-        float scaleX = botTopY / dibMetricsY;
-        float scaleY = botTopX / dibMetricsX;
+        float scaleX = hallWidth / dibsWidth;
+        float scaleY = hallHeight / dibsHeight;
 
         if (scaleX > scaleY)
             scaleX = scaleY;

@@ -23,18 +23,18 @@ public class MutingMusic : MonoBehaviour
     /// </summary>
     private void UpdateBTN()
     {
-        var sur = new SpriteState();
+        var state = new SpriteState();
         if (PlayerInfo.Static.mutedSound)
         {
             btn.image.sprite = off1;
-            sur.pressedSprite = off2;
+            state.pressedSprite = off2;
         }
         else
         {
             btn.image.sprite = on1;
-            sur.pressedSprite = on2;
+            state.pressedSprite = on2;
         }
-        btn.spriteState = sur;
+        btn.spriteState = state;
     }
 
     public void Click()

@@ -19,25 +19,24 @@ public class PagesScrolling : MonoBehaviour
     {
         if (snapRect.screens > 0)
         {
-            // This local shadows the field; the field only caches the text last shown so the label
-            // is rewritten only on change.
-            int last = 0;
+            // last caches the page last shown, so the label is rewritten only on change.
+            int page = 0;
 
             for (int i = 1; i < snapRect.screens; i++)
             {
-                if (Mathf.Abs(snapRect.horPos - last) > Mathf.Abs(snapRect.horPos - i))
+                if (Mathf.Abs(snapRect.horPos - page) > Mathf.Abs(snapRect.horPos - i))
                 {
-                    last = i;
+                    page = i;
                 }
             }
 
-            last++;
+            page++;
 
-            if (this.last != last)
+            if (last != page)
             {
-                this.last = last;
+                last = page;
 
-                pages.text = string.Empty + last + "/" + snapRect.screens;
+                pages.text = string.Empty + page + "/" + snapRect.screens;
             }
         }
     }

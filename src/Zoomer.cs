@@ -63,9 +63,9 @@ public class Zoomer : MonoBehaviour
             {
                 startDistance = Vector2.Distance(t1.position, t2.position);
                 startScale = toScale;
-                Vector2 bo = toS + dS;
+                Vector2 center = toS + dS;
                 mouse0 = mouse;
-                p0 = mouse - bo;
+                p0 = mouse - center;
                 begin2 = false;
                 delay = false;
             }
@@ -81,39 +81,39 @@ public class Zoomer : MonoBehaviour
                 {
                     toScale = min;
                 }
-                Vector2 dm = mouse - p0;
+                Vector2 center = mouse - p0;
 
                 if (H.x > HallSize.x)
                 {
-                    if (dm.x + H.x / 2 < manager.rightEdge.position.x)
+                    if (center.x + H.x / 2 < manager.rightEdge.position.x)
                     {
-                        dm.x = manager.rightEdge.position.x - H.x / 2;
+                        center.x = manager.rightEdge.position.x - H.x / 2;
                     }
-                    if (dm.x - H.x / 2 > manager.leftEdge.position.x)
+                    if (center.x - H.x / 2 > manager.leftEdge.position.x)
                     {
-                        dm.x = manager.leftEdge.position.x + H.x / 2;
+                        center.x = manager.leftEdge.position.x + H.x / 2;
                     }
                 }
                 else
                 {
-                    dm.x = HallCenter.x;
+                    center.x = HallCenter.x;
                 }
                 if (H.y > HallSize.y)
                 {
-                    if (dm.y + H.y / 2 < manager.topEdge.position.y)
+                    if (center.y + H.y / 2 < manager.topEdge.position.y)
                     {
-                        dm.y = manager.topEdge.position.y - H.y / 2;
+                        center.y = manager.topEdge.position.y - H.y / 2;
                     }
-                    if (dm.y - H.y / 2 > manager.botEdge.position.y)
+                    if (center.y - H.y / 2 > manager.botEdge.position.y)
                     {
-                        dm.y = manager.botEdge.position.y + H.y / 2;
+                        center.y = manager.botEdge.position.y + H.y / 2;
                     }
                 }
                 else
                 {
-                    dm.y = HallCenter.y;
+                    center.y = HallCenter.y;
                 }
-                toS = dm - dS;
+                toS = center - dS;
             }
         }
         else
@@ -132,8 +132,8 @@ public class Zoomer : MonoBehaviour
                 if (begin1)
                 {
                     mouse = Camera.main.ScreenToWorldPoint(t.position);
-                    Vector2 da = toS + dS;
-                    p0 = mouse - da;
+                    Vector2 center = toS + dS;
+                    p0 = mouse - center;
                     mouse0 = mouse;
                     begin1 = false;
                     delay = false;
@@ -141,7 +141,7 @@ public class Zoomer : MonoBehaviour
                 else
                 {
                     mouse = Camera.main.ScreenToWorldPoint(t.position);
-                    Vector2 df = mouse - p0;
+                    Vector2 center = mouse - p0;
 
                     // A drag counts as a move once the finger goes past DISTANCE_MOVED from the
                     // grab point; moved resets on mouse down.
@@ -152,35 +152,35 @@ public class Zoomer : MonoBehaviour
 
                     if (H.x > HallSize.x)
                     {
-                        if (df.x + H.x / 2 < manager.rightEdge.position.x)
+                        if (center.x + H.x / 2 < manager.rightEdge.position.x)
                         {
-                            df.x = manager.rightEdge.position.x - H.x / 2;
+                            center.x = manager.rightEdge.position.x - H.x / 2;
                         }
-                        if (df.x - H.x / 2 > manager.leftEdge.position.x)
+                        if (center.x - H.x / 2 > manager.leftEdge.position.x)
                         {
-                            df.x = manager.leftEdge.position.x + H.x / 2;
+                            center.x = manager.leftEdge.position.x + H.x / 2;
                         }
                     }
                     else
                     {
-                        df.x = HallCenter.x;
+                        center.x = HallCenter.x;
                     }
                     if (H.y > HallSize.y)
                     {
-                        if (df.y + H.y / 2 < manager.topEdge.position.y)
+                        if (center.y + H.y / 2 < manager.topEdge.position.y)
                         {
-                            df.y = manager.topEdge.position.y - H.y / 2;
+                            center.y = manager.topEdge.position.y - H.y / 2;
                         }
-                        if (df.y - H.y / 2 > manager.botEdge.position.y)
+                        if (center.y - H.y / 2 > manager.botEdge.position.y)
                         {
-                            df.y = manager.botEdge.position.y + H.y / 2;
+                            center.y = manager.botEdge.position.y + H.y / 2;
                         }
                     }
                     else
                     {
-                        df.y = HallCenter.y;
+                        center.y = HallCenter.y;
                     }
-                    toS = df - dS;
+                    toS = center - dS;
                 }
 
             }
@@ -205,40 +205,40 @@ public class Zoomer : MonoBehaviour
                     {
                         toScale = min;
                     }
-                    Vector2 dg = new Vector2(manager.right - manager.left, manager.top - manager.bot) * toScale;
-                    Vector2 dh = toS + dS;
+                    Vector2 size = new Vector2(manager.right - manager.left, manager.top - manager.bot) * toScale;
+                    Vector2 center = toS + dS;
 
-                    if (dg.x > HallSize.x)
+                    if (size.x > HallSize.x)
                     {
-                        if (dh.x + dg.x / 2 < manager.rightEdge.position.x)
+                        if (center.x + size.x / 2 < manager.rightEdge.position.x)
                         {
-                            dh.x = manager.rightEdge.position.x - dg.x / 2;
+                            center.x = manager.rightEdge.position.x - size.x / 2;
                         }
-                        if (dh.x - dg.x / 2 > manager.leftEdge.position.x)
+                        if (center.x - size.x / 2 > manager.leftEdge.position.x)
                         {
-                            dh.x = manager.leftEdge.position.x + dg.x / 2;
-                        }
-                    }
-                    else
-                    {
-                        dh.x = HallCenter.x;
-                    }
-                    if (dg.y > HallSize.y)
-                    {
-                        if (dh.y + dg.y / 2 < manager.topEdge.position.y)
-                        {
-                            dh.y = manager.topEdge.position.y - dg.y / 2;
-                        }
-                        if (dh.y - dg.y / 2 > manager.botEdge.position.y)
-                        {
-                            dh.y = manager.botEdge.position.y + dg.y / 2;
+                            center.x = manager.leftEdge.position.x + size.x / 2;
                         }
                     }
                     else
                     {
-                        dh.y = HallCenter.y;
+                        center.x = HallCenter.x;
                     }
-                    toS = dh - dS;
+                    if (size.y > HallSize.y)
+                    {
+                        if (center.y + size.y / 2 < manager.topEdge.position.y)
+                        {
+                            center.y = manager.topEdge.position.y - size.y / 2;
+                        }
+                        if (center.y - size.y / 2 > manager.botEdge.position.y)
+                        {
+                            center.y = manager.botEdge.position.y + size.y / 2;
+                        }
+                    }
+                    else
+                    {
+                        center.y = HallCenter.y;
+                    }
+                    toS = center - dS;
                 }
             }
         }
