@@ -736,18 +736,18 @@ public class MahjongManager : MonoBehaviour
                 else
                     Invoke("OpenWinPopap", 1f);
 
-            int real = PlayerInfo.Static.collectedLevels;
+            int collected = PlayerInfo.Static.collectedLevels;
 
-            if (real % 2 == 0)
+            if (collected % 2 == 0)
             {
                 AdSDK.ShowFullscreenIfReady();
             	fullVersionPopap.SetActive(true);
             }
 
-            if (real % 10 == 0)
+            if (collected % 10 == 0)
             {
                 int notFree = SoomlaManager.balanceWithoutFree;
-                AdSDK.SendEvent("MONEY_NO_FREE_" + notFree + "_AFTER_" + real);
+                AdSDK.SendEvent("MONEY_NO_FREE_" + notFree + "_AFTER_" + collected);
             }
 
             if (AdSDK.stateVideo == AdSDK.State.Ready)
@@ -757,7 +757,7 @@ public class MahjongManager : MonoBehaviour
             }
             else
             {
-                if (real >= 2)
+                if (collected >= 2)
                 {
                     winPopap.botButton.SetText(WhatText.DownloadButton);
                     winPopap.botDescription.SetText(WhatText.DownloadNewVersionInfo);
